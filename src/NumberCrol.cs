@@ -1,0 +1,75 @@
+using UnityEngine;
+
+//数字控制
+
+public class NumberCrol : MonoBehaviour {
+
+    public tk2dSprite number;
+    public float numberInterval;
+    public string[] numberId;
+    int i;
+	// Use this for initialization
+	void Start () {
+        number = GetComponent<tk2dSprite>();
+	}
+    void OnEnable()
+    {
+        i = 1;
+    }
+    void Update()
+    {
+        
+    }
+    /// <summary>
+    /// Shows num as one sprite per digit, centred on this object's x and spaced numberInterval
+    /// apart.
+    /// </summary>
+    public void NumberUpdate(int num)
+    {
+        NumberDigit(num);
+        //获得数字总位数
+        
+        float[] pos = new float[i];//计算每位数字的坐标
+        int[] everyNumber = new int[i];//每位数字
+
+        int j=0;
+        int n=0;
+        for (int p = 1; p <= 2*i-1; p += 2)
+        {
+            // Centres the digits: with 3 digits, p = 1, 3, 5 gives offsets -interval, 0,
+            // +interval.
+            pos[j] = transform.position.x - numberInterval * (i - p) / 2;
+            j++;
+        }
+        for (int k = i - 1; k <= 0; k++)
+        {
+            everyNumber[k] = (int)((num - n) / Mathf.Pow(10, (k - 1)));
+            n += (int)(everyNumber[k] * Mathf.Pow(10, (k - 1)));
+        }
+
+        for (int m = 0; m < i; m++)
+        {
+            GameObject tmp = Instantiate(number.gameObject, new Vector3(pos[m], transform.position.y, transform.position.z), Quaternion.identity) as GameObject;
+            tmp.GetComponent<tk2dSprite>().SetSprite(numberId[everyNumber[m]]);
+        }
+    }
+
+    /// <summary>
+    /// Adds one to i for each digit past the first; i is reset to 1 only in OnEnable.
+    /// </summary>
+    void NumberDigit(int num)
+    {
+        if (num > 0)
+        {
+            
+            int n = 1;
+            while (num / n >= 10)
+            {
+                n *= 10;
+                i++;
+                
+
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+[System.Flags]
+public enum tk2dTileFlags
+{
+	/// <summary>
+	/// The flags use bits 24–26, so they combine with OR without touching the lower bits.
+	/// </summary>
+	None = 0x00000000,
+	FlipX = 0x01000000,
+	FlipY = 0x02000000,
+	Rot90 = 0x04000000,
+}
