@@ -1398,12 +1398,15 @@ public class AchievementConteneManager : MonoBehaviour
 	}
 	void GetItemRecord(string mode,int ID)
 	{
-		// Tier is read with no default, so an unset key gives 0, matches no case and grants
-		// nothing; the other readers default the tier to 1.
-		int now=PlayerPrefs.GetInt(mode+"_"+ID);
+		// Tier defaults to 1 while the key is unset, as in the other readers.
+		int now=PlayerPrefs.GetInt(mode+"_"+ID,1);
 		int temp=0;
 		int position=-1;
-		char[] str=new char[18];
+		// Starts from the saved unlocks, so earlier titles are kept.
+		char[] str=PlayerPrefs.GetString("honourstring").PadRight(18,'\0').ToCharArray();
+		// The final tier (5, or 1 for newplayer) names a title: its slot comes from dh or di.
+		if(now==5||(mode=="endless"&&ID==0&&now==1))
+			position=(mode=="item"?dh[GetItemAch(ID)]:di[GetEndlessAch(ID)])-1;
 		if(mode=="item")
 		{
 			switch (ID)
@@ -1538,7 +1541,7 @@ public class AchievementConteneManager : MonoBehaviour
 					switch(now)
 					{					
 						case 1 :
-							temp=5;
+							temp=20;
 							break;
 						case 2:
 							temp=5;
@@ -1660,17 +1663,16 @@ public class AchievementConteneManager : MonoBehaviour
 		// and GetEndlessReward by hand. Example: item 0 at tier 3 shows "30" and grants 30.
 		PlayerPrefs.SetInt("diamonds",PlayerPrefs.GetInt("diamonds")+temp);
 		Debug.Log(PlayerPrefs.GetInt("diamonds"));
-		// position is never changed from -1, so no slot in str is set and every char stays '\0'.
+		// A char with code 1 marks the unlocked title, as TitleCrol reads it.
 		if(position!=-1)
 		{
-			str[position]=char.Parse("1");
+			str[position]=(char)1;
 		}
 		string temp_string=null;
 		for(int i=0;i<18;i++)
 		{
 			temp_string+=str[i].ToString();
 		}
-		// The saved string is always 18 '\0' characters, built by the loop above.
 		PlayerPrefs.SetString("honourstring",temp_string);
 		Debug.Log(temp_string);
 	}

@@ -10,7 +10,7 @@ public class BuyDiamondEnable : MonoBehaviour {
     }
     void OnEnable()
     {
-      
+        ManagerAll.Instance.change(4);
     }
 	
 	void Start () {

@@ -101,9 +101,10 @@ public class CreatObstacles : MonoBehaviour {
 			// distance, e.g. farthest at 10 means the first x must be over 14. The first batch,
 			// with no children yet, is always created. Only list[0] is tested.
 			if(list[0].selfPosition.x > nowposX + 4 || isFirst){//每次创建的x位置需大于主角位置4，防止在主角附近创建障碍物
-				// StartCoroutine by name keeps a reference to list; changing the list while the
-				// coroutine runs alters what gets placed.
-				StartCoroutine("CreatObj",list);
+				// The coroutine places a copy, and the placed segment leaves list, so that
+				// MainSceneManager loads the next one.
+				StartCoroutine("CreatObj",new List<Obstruction>(list));
+				list.Clear();
 			}
         }
     }
@@ -113,7 +114,7 @@ public class CreatObstacles : MonoBehaviour {
 			Obstruction one = list[i];
 			//创建
 			Transform trans;
-			switch(one.imgName) {
+			switch(one.name) {
 			case "blood":
 				trans = ObjectPoolExtensions.Get<Transform>(blood, obstacles);
 				break;

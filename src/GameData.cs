@@ -166,7 +166,7 @@ public class GameData : MonoBehaviour
 
     /// <summary>
     /// Revive restores full health and restarts the drain. Each bonus timer restarts only if it was
-    /// running (time1 or time2 not 0) with Time1 - timeN seconds.
+    /// running (time1 or time2 not 0) with the seconds it had left at the pause, timeN - Time1.
     /// </summary>
     void GameResume()
     {
@@ -175,13 +175,12 @@ public class GameData : MonoBehaviour
         StartCoroutine("Blooding");
         StartCoroutine("DistanceDisplay");
 		if (time1 !=0){
-			// Time1 is the pause time. Because time1 is reset to Time.time on each restart, this
-			// value is the time elapsed since the timer's last start, not the time remaining.
-			StartCoroutine("MoneyAddTime",Time1-time1);
+			// Time1 is the pause time and time1 the time the bonus ends.
+			StartCoroutine("MoneyAddTime",time1-Time1);
 		}
 		
 		if (time2!=0){
-			StartCoroutine("MissAddTime",Time1-time2);
+			StartCoroutine("MissAddTime",time2-Time1);
 		}
 		
 		
@@ -193,7 +192,7 @@ public class GameData : MonoBehaviour
 
     /// <summary>
     /// Time1 records when the pause began, so GameResume can work out how long each bonus timer had
-    /// run.
+    /// left.
     /// </summary>
     void GamePause()
     {
@@ -351,7 +350,7 @@ public class GameData : MonoBehaviour
     /// </summary>
     IEnumerator MoneyAddTime(float i)
     {
-		time1=Time.time;      
+		time1=Time.time+i;      
         bloodMoneyTime.gameObject.SetActive(true);
 
 		if (i % 1 != 0)
@@ -437,7 +436,7 @@ public class GameData : MonoBehaviour
     /// </summary>
     IEnumerator MissAddTime(float i)
     {
-		time2=Time.time;
+		time2=Time.time+i;
         scoreTime.gameObject.SetActive(true);
 		if (i % 1 != 0)
 		{

@@ -46,10 +46,10 @@ public class MainSceneManager : MonoBehaviour {
 	/// are recorded here for later resets.
 	/// </summary>
 	void OnEnable(){
-		GameEventManager.GameStart += GameStart;
-		GameEventManager.GameOver += GameOver;
-		GameEventManager.GameResume += GameResume;
-		GameEventManager.GamePause += GamePause;
+		GameEventCrol.GameStart += GameStart;
+		GameEventCrol.GameOver += GameOver;
+		GameEventCrol.GameResume += GameResume;
+		GameEventCrol.GamePause += GamePause;
         if (!PlayerPrefs.HasKey("disorder_miss"))
         {
             // Seeds the key with 0 on first run only, so an existing value is never overwritten.
@@ -75,10 +75,10 @@ public class MainSceneManager : MonoBehaviour {
 
 	}
 	void OnDisable(){
-		GameEventManager.GameStart -= GameStart;
-		GameEventManager.GameOver -= GameOver;
-		GameEventManager.GameResume -= GameResume;
-		GameEventManager.GamePause -= GamePause;
+		GameEventCrol.GameStart -= GameStart;
+		GameEventCrol.GameOver -= GameOver;
+		GameEventCrol.GameResume -= GameResume;
+		GameEventCrol.GamePause -= GamePause;
 		
 	}
 	void GameStart(){

@@ -26,6 +26,7 @@ public class NumberCrol : MonoBehaviour {
     /// </summary>
     public void NumberUpdate(int num)
     {
+        i = 1;
         NumberDigit(num);
         //获得数字总位数
         
@@ -41,10 +42,11 @@ public class NumberCrol : MonoBehaviour {
             pos[j] = transform.position.x - numberInterval * (i - p) / 2;
             j++;
         }
-        for (int k = i - 1; k <= 0; k++)
+        // From the highest digit down: digit k has the place value 10^(i-1-k).
+        for (int k = 0; k < i; k++)
         {
-            everyNumber[k] = (int)((num - n) / Mathf.Pow(10, (k - 1)));
-            n += (int)(everyNumber[k] * Mathf.Pow(10, (k - 1)));
+            everyNumber[k] = (int)((num - n) / Mathf.Pow(10, (i - 1 - k)));
+            n += (int)(everyNumber[k] * Mathf.Pow(10, (i - 1 - k)));
         }
 
         for (int m = 0; m < i; m++)
@@ -55,7 +57,7 @@ public class NumberCrol : MonoBehaviour {
     }
 
     /// <summary>
-    /// Adds one to i for each digit past the first; i is reset to 1 only in OnEnable.
+    /// Adds one to i for each digit past the first; NumberUpdate resets i to 1 first.
     /// </summary>
     void NumberDigit(int num)
     {

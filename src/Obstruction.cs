@@ -8,4 +8,5 @@ public class Obstruction
 	public string name;
 	public Vector3 selfPosition;
 	public ObsType ot;
+	public string sceneName;
 }

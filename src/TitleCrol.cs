@@ -89,10 +89,10 @@ public class TitleCrol : MonoBehaviour {
 	
 	public void AchieveCheck(){
 		string honourString;
-		honourString = PlayerPrefs.GetString ("honourstring");
+		// Padded to 12 characters, since honourstring is empty until a first claim; a char with
+		// code 1 marks that achievement as unlocked and enables its collider for picking.
+		honourString = PlayerPrefs.GetString ("honourstring").PadRight (12);
 		print (honourString);
-		// Needs honourstring to hold at least 12 characters; a char with code 1 marks that
-		// achievement as unlocked and enables its collider for picking.
 		for (int i = 0; i < 12; i++) {
 			if(honourString[i]==(char)1){
 				achieveSprite[i].SetSprite (achieveField[i]);
