@@ -51,7 +51,7 @@ public static class Scene
         AudioClip select = Sound("select");
 
         // The camera, with the ground under the player, the cleaner behind and the baffle ahead.
-        GameObject cam = O("Main Camera", null, 0, 0, true, "MainCamera");
+        GameObject cam = O("MainCamera", null, 0, 0, true, "MainCamera");
         cam.transform.position = new Vector3(0, 0, -10);
         C<Camera>(cam);
         CameraCrol cameraCrol = C<CameraCrol>(cam);

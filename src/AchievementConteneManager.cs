@@ -1688,7 +1688,7 @@ public class AchievementConteneManager : MonoBehaviour
 		int ID=(int)achVlas["ID"];
 		// Tier goes up by one per claim and is capped at 6; tier 6 matches no target case, so the
 		// target becomes 1000000000 and the card is treated as finished.
-		int now=PlayerPrefs.GetInt(mode+"_"+ID)+1;
+		int now=PlayerPrefs.GetInt(mode+"_"+ID,1)+1;
 		// Values past 6 are not written back, so the saved tier stays at most 6.
 		if(now<=6)
 			PlayerPrefs.SetInt(mode+"_"+ID,now);

@@ -96,11 +96,10 @@ public class TimeSystem : MonoBehaviour {
 		{
 				// Seconds until the next life; e.g. ReLifeTime 600 and 1300 s elapsed give -700.
 				Time_Left=ReLifeTime-(System.DateTime.Now.Ticks/10000000-long.Parse(PlayerPrefs.GetString("Time_Last")));
-				if(Time_Left<0)
+				if(Time_Left<1)
 				{
-					// Whole periods overdue: 700/600 gives 1 extra life; regained lives cap at
-					// MaxLife.
-					int a=(int)(-1*Time_Left/ReLifeTime);
+					// Whole periods elapsed: 1300/600 gives 2 lives; regained lives cap at MaxLife.
+					int a=(int)((ReLifeTime-Time_Left)/ReLifeTime);
 					if(a+PlayerPrefs.GetInt("CurrentLife")>MaxLife)
 					{
 						PlayerPrefs.SetInt("CurrentLife",MaxLife);

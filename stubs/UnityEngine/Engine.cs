@@ -83,8 +83,9 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (Behaviour b in Live().ToArray())
                 if (!b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
-            foreach (Behaviour b in Live().ToArray())
-                if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "Update");
+            // What a script switches on during this Update pass gets its first Update next frame.
+            foreach (Behaviour b in Live().Where(b => b.started && b.enabled).ToArray())
+                if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "Update");
             Physics.Step(Time.deltaTime);
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.done && c.frame < frame && Time.time + 1e-4f >= c.due) Resume(c);
@@ -106,7 +107,13 @@ namespace UnityEngine
                         if (c is Behaviour b && b.awoken) yield return b;
         }
 
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static MethodInfo Method(Type type, string name)
+        {
+            if (!methods.TryGetValue((type, name), out MethodInfo found)) methods[(type, name)] = found = Lookup(type, name);
+            return found;
+        }
+        static MethodInfo Lookup(Type type, string name)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
