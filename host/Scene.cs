@@ -163,7 +163,7 @@ public static class Scene
         for (int i = 0; i < 6; i++) time.Life[i] = Clipped("Life" + i, btn.shop_data, -4 + i * 0.4f, 0.5f, i < 5);
 
         // Achievements: always active, parked above the view.
-        GameObject achieve = O("Achievement", title, -4.45f, 11f);
+        GameObject achieve = O("Achievement", null, -4.45f, 11f);
         AchievementConteneManager ach = C<AchievementConteneManager>(achieve);
         btn.achievement = achieve;
         ach.Fade = Box(O("Fade", achieve), 10, 10, false);

@@ -479,7 +479,8 @@ public class PlayerCrol : MonoBehaviour {
         cureBt.GetComponent<UI2DSprite>().fillAmount = 0;
         print(cureBt.GetComponent<UI2DSprite>().fillAmount);
         cureBt.GetComponent<UIButton>().enabled = false;
-       
+        // A cooldown still running (the one from the start of the run) would end this one early.
+        StopCoroutine("CureCD");
         StartCoroutine("CureCD",cdTime);
         return IfCureCD;
     }

@@ -64,6 +64,13 @@ public abstract class Session : IDisposable
         Do("DownArrow", "Space", "wait 1.5");
     }
 
+    /// <summary>Stops the segment loader and clears what it placed, so a test places its own.</summary>
+    protected static void Quiet()
+    {
+        Get("MainScene").SendMessage("GameOver");
+        foreach (Transform t in Get("Obstacles").transform) t.Recycle();
+    }
+
     protected static GameData Data { get { return Get<GameData>("GameData"); } }
 
     /// <summary>Takes an obstacle or pickup from the segment loader's pool and puts it at x, y.</summary>

@@ -142,7 +142,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
-            if (c is Behaviour b && activeInHierarchy) b.Wake();
+            if (c is Behaviour b && activeInHierarchy && !Engine.loading) b.Wake();
             return c;
         }
         public Component GetComponent(Type type)
