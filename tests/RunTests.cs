@@ -211,6 +211,10 @@ public class RunTests : Session
         Assert.Equal(Data.physcial_inital, Data.physical, 0);
         Assert.True(Active("Sprint"));
         Assert.Equal(5, ManagerAll.nowS);
+        float before = Data.physical;
+        Place("Clip", X("Player") + 0.1f, Y("Player"));
+        Do("wait 0.1");
+        Assert.True(Data.physical > before - 1);
         Do("wait 5");
         Data.physical = 0;
         Do("wait 0.1");
