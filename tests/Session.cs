@@ -23,7 +23,6 @@ public abstract class Session : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
-        if (Environment.GetEnvironmentVariable("TEST_LOG") != null) File.AppendAllText(Environment.GetEnvironmentVariable("TEST_LOG"), Output.ToString());
         File.Delete(prefs);
     }
 
