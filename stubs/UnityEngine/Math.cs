@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
@@ -33,7 +32,6 @@ namespace UnityEngine
     {
         internal Vector3 euler;
         public static Quaternion identity { get { return new Quaternion(); } }
-        public Vector3 eulerAngles { get { return euler; } }
     }
 
     public struct Color
@@ -65,6 +63,5 @@ namespace UnityEngine
     {
         internal static System.Random rng = new System.Random();
         public static int Range(int min, int max) { return rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
 }

@@ -283,7 +283,6 @@ namespace UnityEngine
             return Engine.Start(this, (IEnumerator)m.Invoke(this, args), methodName);
         }
         public void StopCoroutine(string methodName) { Engine.Stop(this, methodName); }
-        public void StopAllCoroutines() { Engine.StopAll(this); }
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }

@@ -33,11 +33,9 @@ namespace UnityEngine
             get { return new Quaternion { euler = eulerAngles }; }
             set { eulerAngles = value.euler; }
         }
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public Transform FindChild(string name) { return children.Find(c => c.name == name); }
-        public Transform Find(string name) { return FindChild(name); }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public void Translate(Vector3 translation) { position += translation; }
