@@ -146,5 +146,5 @@ public class iTween : MonoBehaviour
 
 static class iTweenLookup
 {
-    internal static iTween[] GetComponents(this GameObject go) { return go.GetComponentsInChildren<iTween>().Where(t => t.gameObject == go).ToArray(); }
+    internal static iTween[] GetComponents(this GameObject go) { return go.components.OfType<iTween>().ToArray(); }
 }
