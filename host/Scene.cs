@@ -128,7 +128,7 @@ public static class Scene
         // The item counts (TitleDataCrol.DataNum: 1 revive, 5 bandage, 6 sprint, 7 shield).
         titleData.NumFont = new tk2dTextMesh[7];
         string[] numNames = { "ResNum", "Num2", "Num3", "Num4", "WoundPasteNum", "SprintNum", "ShieldNum" };
-        for (int i = 0; i < 7; i++) titleData.NumFont[i] = Text(numNames[i], btn.shop_buy, 1, 1 - i * 0.5f, false);
+        for (int i = 0; i < 7; i++) titleData.NumFont[i] = Text(numNames[i], btn.shop_buy, 1, 1 - i * 0.5f);
         titleData.diamondsFont = Text("DiamondsFont", btn.shop_data, 0, 0);
         titleData.money = Sprite("Money", btn.shop_data, 2, 0);
         titleData.btnCrol = btn;
@@ -162,10 +162,10 @@ public static class Scene
         time.Life = new tk2dClippedSprite[6];
         for (int i = 0; i < 6; i++) time.Life[i] = Clipped("Life" + i, btn.shop_data, -4 + i * 0.4f, 0.5f, i < 5);
 
-        // Achievements: always active, parked above the view.
-        GameObject achieve = O("Achievement", null, -4.45f, 11f);
+        // Achievements: always active; the panel is parked above the view, the manager sits on its content.
+        btn.achievement = O("AchievementPanel", null, -4.45f, 11f);
+        GameObject achieve = O("Achievement", btn.achievement);
         AchievementConteneManager ach = C<AchievementConteneManager>(achieve);
-        btn.achievement = achieve;
         ach.Fade = Box(O("Fade", achieve), 10, 10, false);
         ach.item_news = Sprite("ItemNews", achieve, -2, 4);
         ach.endless_news = Sprite("EndlessNews", achieve, 0, 4);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Screen-state manager: the key scripts hand it the state, and it switches on the key scripts
 /// that belong to that state and off the others. States: 1 title, 2 shop page, 3 stamina shop,
 /// 4 diamond shop, 5 run, 6 diamond-revive prompt, 7 item-revive prompt, 8 end screen, 9 festival,
-/// 10 player develop, 11 achievements. Escape opens the quit menu.
+/// 10 player develop, 11 achievements. Escape opens the quit menu, except while the logo plays.
 /// </summary>
 public class ManagerAll : MonoBehaviour {
 
@@ -52,7 +52,7 @@ public class ManagerAll : MonoBehaviour {
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape) && !escapeMenu.activeSelf)
+        if (Input.GetKeyDown(KeyCode.Escape) && !escapeMenu.activeSelf && !ICON.IsLoading)
         {
             foreach (KeyScript k in keyScripts)
             {
