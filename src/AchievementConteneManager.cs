@@ -94,12 +94,12 @@ public class AchievementConteneManager : MonoBehaviour
 		{"distance",5}};
 	
 	static Dictionary<string , int> dh = new Dictionary<string , int>(){
-		{ "diamonds_buy",1},
+		{ "diamonds_buy",6},
 		{ "shield_used" , 2 },
 		{ "sprint_used" , 3 },
 		{ "resurrection" , 4 },
 		{ "level" , 5},
-		{ "diamonds_used" , 6}};
+		{ "diamonds_used" , 1}};
 	
 	static Dictionary<string , int> di = new Dictionary<string , int>(){
 		{"newplayer",7},
@@ -576,17 +576,24 @@ public class AchievementConteneManager : MonoBehaviour
 						break;
 				}
 			}
-			// overAch is not cleared, so finished cards pile up over repeated calls; this only
-			// works because slots past 5 are never read.
 			if(i==5)
 			{
 				completedAch.Clear();
 				uncompletedAch.Clear();
+				overAch.Clear();
 			}
 		}
 	}
+	/// <summary>
+	/// A card finished by a claim joins the finished group: the cards are sorted again, the badges
+	/// recomputed, and the group's cards slide to their rows.
+	/// </summary>
 	void TurnToDown(string mode,int ID)
 	{
+		AchievementInit();
+		GameObject[] show = mode=="item" ? showitems : showendless;
+		for(int i=0;i<show.Length;i++)
+			iTween.MoveTo(show[i], iTween.Hash("islocal", true,"position", endPos[i], "time", 0.4f));
 	}
 
 	string GetItemAch(int ID)//获取对应成就ID
@@ -1762,8 +1769,7 @@ public class AchievementConteneManager : MonoBehaviour
 		// Must be cleared before the next claim, since Hashtable.Add throws on a duplicate key; a
 		// second claim within the 0.5 s Invoke delay hits that.
 		achVlas.Clear();
-		// A finished card is not re-sorted here; it moves to the finished group at the next
-		// AchievementInit, for example on OnEnable.
+		// A finished card was already re-sorted by TurnToDown.
 		if(!over)
 			AchievementInit();
 	}

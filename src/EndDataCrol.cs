@@ -113,9 +113,9 @@ public class EndDataCrol : MonoBehaviour {
             // by recursion, across several levels if needed.
             if (exp_this + exp > exp_level)
             {
-                crol.GamePlayerDataUpdate();
                 exp_this = exp_this  + exp - exp_level;
                 PlayerPrefs.SetInt("level", level + 1);
+                crol.GamePlayerDataUpdate();
                 PlayerPrefs.SetInt("exp", 0);
                 Level(exp_this);
             }

@@ -136,7 +136,7 @@ public class playerDevelop : MonoBehaviour {
                 // state.
                 if (x == 4 && y == 1)
                 {
-                    BtnCrol.Instance.GameStart();
+                    BtnCrol.Instance.GameStart_Btn();
                     ThisReNew();
                     ManagerAll.Instance.change(5);
                 }

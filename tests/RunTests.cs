@@ -276,11 +276,12 @@ public class RunTests : Session
         PlayerPrefs.SetInt("greenBottleNum", 1);
         ToRun();
         Do("wait 5");
+        DataCrol data = Get<DataCrol>("TitleManager");
+        float bonus = data.distance_addtion + data.distance_addtion_chicken;
         Data.physical = 0;
         Do("wait 0.1", "DownArrow", "Space", "wait 1.1");
         Assert.True(Active("End"));
-        DataCrol data = Get<DataCrol>("TitleManager");
-        int final = EndDataCrol.Instance.ScoreAchieve(data.distance, data.score, data.distance_addtion + data.distance_addtion_chicken);
+        int final = EndDataCrol.Instance.ScoreAchieve(data.distance, data.score, bonus);
         Do("wait 0.3");
         Assert.InRange(int.Parse(Text("EndScore")), 1, final - 1);
         Do("wait 3");
@@ -291,6 +292,7 @@ public class RunTests : Session
         Assert.Equal(data.distance, PlayerPrefs.GetInt("distance"));
         Assert.Equal(1, PlayerPrefs.GetInt("game_board"));
         Assert.Equal(2, PlayerPrefs.GetInt("level"));
+        Assert.Equal(4 / 1800f + 2 / 60f, data.distance_addtion, 4);
         Assert.Equal(((int)(data.distance * 0.5f * 1.3f)).ToString(), Text("Exp"));
         Assert.Equal(0, PlayerPrefs.GetInt("greenBottleNum"));
         Do("send End Restart_Btn", "wait 1.5");
