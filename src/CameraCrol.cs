@@ -21,8 +21,9 @@ public class CameraCrol : MonoBehaviour {
 	}
     void GameStart()
     {
-        // Each run starts from a 0.5 bonus on top of the base speed of 3.
-        speedAdd = 0.5f;
+        // Each run adds a 0.5 bonus on top of the base speed of 3 to the 0 that GameOver left, so
+        // the first step of a start dash, made before this, is kept.
+        speedAdd += 0.5f;
         isStart = true;
         StartCoroutine("SpeedChange");
     }

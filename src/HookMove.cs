@@ -14,7 +14,10 @@ public class HookMove : MonoBehaviour {
 	void OnEnable()
 	{
 		player = GameObject.Find("Player").transform;
+		// A hook from the pool starts anew: unhit, and without the bob of its last use.
+		iTween.Stop(gameObject);
 		isPlayOnce = true;
+		isHitPlayer = false;
 		missScoreAdd = false;
 		missAdd = false;
 	}

@@ -7,28 +7,37 @@ public class Knife : MonoBehaviour
 	private bool isPlayOnce;
 	private bool missScoreAdd = false;
 	private bool missAdd;
+	private bool isAim;
 	void Start () 
 	{
+	}
+	
+	/// <summary>
+	/// Each use from the pool starts anew, at rest; the pool places the knife after enabling it,
+	/// so it aims on its first frame.
+	/// </summary>
+	void OnEnable()
+	{
 		player = GameObject.Find("Player").transform;
-		// Spawn at the player's height, clamped to no lower than -1.7, with z fixed at -1.
-		float y = player.position.y;
-		if (y < - 1.7f)
-			y = -1.7f;
-		transform.position = new Vector3(transform.position.x, y, -1);
-
+		rigidbody.velocity = Vector3.zero;
+		isAim = true;
 		isPlayOnce = true;
 		isHitPlayer = false;
 		missScoreAdd = false;
 		missAdd = false;
 	}
-	
-	void OnEnable()
-	{
-	}
 
 	void Update () 
 	{
-		
+		if (isAim)
+		{
+			isAim = false;
+			// Spawn at the player's height, clamped to no lower than -1.7, with z fixed at -1.
+			float y = player.position.y;
+			if (y < - 1.7f)
+				y = -1.7f;
+			transform.position = new Vector3(transform.position.x, y, -1);
+		}
 		transform.Rotate(Vector3.forward * 450f * Time.deltaTime);
 		// Within 8 units the knife starts moving left at 4 units/s. isPlayOnce sets the velocity
 		// only once.

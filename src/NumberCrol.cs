@@ -8,6 +8,7 @@ public class NumberCrol : MonoBehaviour {
     public float numberInterval;
     public string[] numberId;
     int i;
+    GameObject[] digits = new GameObject[0];//上次显示的数字
 	// Use this for initialization
 	void Start () {
         number = GetComponent<tk2dSprite>();
@@ -26,6 +27,8 @@ public class NumberCrol : MonoBehaviour {
     /// </summary>
     public void NumberUpdate(int num)
     {
+        // Only this number's digits are shown: the last call's go first.
+        foreach (GameObject old in digits) Destroy(old);
         i = 1;
         NumberDigit(num);
         //获得数字总位数
@@ -49,10 +52,12 @@ public class NumberCrol : MonoBehaviour {
             n += (int)(everyNumber[k] * Mathf.Pow(10, (i - 1 - k)));
         }
 
+        digits = new GameObject[i];
         for (int m = 0; m < i; m++)
         {
             GameObject tmp = Instantiate(number.gameObject, new Vector3(pos[m], transform.position.y, transform.position.z), Quaternion.identity) as GameObject;
             tmp.GetComponent<tk2dSprite>().SetSprite(numberId[everyNumber[m]]);
+            digits[m] = tmp;
         }
     }
 

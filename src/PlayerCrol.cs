@@ -60,6 +60,7 @@ public class PlayerCrol : MonoBehaviour {
         isShield = false;
         iscollder = true;
 		isWoundPaste=false;
+		woundPaste.SetActive(false);
 		//复活技能恢复
         StartCoroutine("CureCD",7.5f);
         //绷带
@@ -400,9 +401,9 @@ public class PlayerCrol : MonoBehaviour {
     public void Jump()
     {
 		// isclick stays true for 0.02 s after the first jump, until Mystep sets isTouchEarth,
-		// which blocks an instant re-jump. After that a second jump (chickjump_2) is allowed, and
-		// landing resets it.
-		if (!isclick && !isheart && isCrol && iscollder)
+		// which blocks an instant re-jump. After that one second jump (chickjump_2) is allowed,
+		// counted in jumpTimes, and landing resets it.
+		if (!isclick && !isheart && isCrol && iscollder && (!isTouchEarth || jumpTimes < 1))
         {
 			//播放跳跃音效
 			EffectMusicController.Instance.Play(JumpAudio);
@@ -420,6 +421,7 @@ public class PlayerCrol : MonoBehaviour {
 	            }
             if (isTouchEarth)
             {
+                jumpTimes++;
                 rigidbody.velocity = new Vector3(0, 6f, 0);
                 anim.Stop();
                 anim.Play("chickjump_2");

@@ -45,6 +45,8 @@ public class RunTests : Session
         Assert.Equal("chickjump_1", Get<tk2dSpriteAnimator>("Player").clipName);
         Do("UpArrow");
         Assert.Equal("chickjump_2", Get<tk2dSpriteAnimator>("Player").clipName);
+        Do("wait 0.7", "UpArrow");
+        Assert.True(Get<Rigidbody>("Player").velocity.y < 0);
         Do("wait 2");
         Assert.Equal("chickwalk", Get<tk2dSpriteAnimator>("Player").clipName);
         Assert.Equal(0f, Y("Player"), 1);
@@ -68,12 +70,20 @@ public class RunTests : Session
             Assert.Equal(hazard == "Powergrid" ? "chickele" : "chickheart", Get<tk2dSpriteAnimator>("Player").clipName);
             Assert.True(Active("Bleed2"));
         }
-        GameObject knife = Place("Knife", X("Player") + 7, 0);
-        Do("wait 0.1");
-        Assert.Equal(-4, knife.GetComponent<Rigidbody>().velocity.x);
+        // Taken from the pool again, the knife waits at the player's height until about 8 ahead,
+        // the moving hook bobs from where it is placed, and passing it unhit counts a miss.
+        Quiet();
+        Do("wait 1");
+        int missed = PlayerPrefs.GetInt("disorder_miss");
+        GameObject knife = Place("Knife", X("Player") + 14.5f, 1);
         GameObject hook = Place("HookMove", X("Player") + 4, 2.4f);
         Do("wait 0.6");
-        Assert.True(hook.transform.position.y < 2);
+        Assert.Equal(0, knife.GetComponent<Rigidbody>().velocity.x);
+        Assert.Equal(Y("Player"), knife.transform.position.y, 1);
+        Assert.Equal(1.8f, hook.transform.position.y, 1);
+        Do("wait 1.5");
+        Assert.Equal(-4, knife.GetComponent<Rigidbody>().velocity.x);
+        Assert.Equal(missed + 1, PlayerPrefs.GetInt("disorder_miss"));
 
         PlayerPrefs.SetInt("shieldNum", 1);
         ToRun();
@@ -154,8 +164,14 @@ public class RunTests : Session
         Assert.True(Get<CameraCrol>("MainCamera").speedAdd > 4);
         Do("wait 17");
         Assert.False(Active("Sprint"));
+        Assert.True(Get<CameraCrol>("MainCamera").speedAdd > 0.5f);
         Do("wait 14");
         Assert.False(Active("Shield"));
+        // The next run, with none stored, shows none.
+        Data.physical = 0;
+        Do("wait 0.1", "DownArrow", "Space", "wait 1.1", "send End Restart_Btn", "wait 1.5", "DownArrow", "Space", "wait 1.5");
+        Assert.True(Active("Run"));
+        Assert.False(Active("WoundPaste"));
     }
 
     [Fact]

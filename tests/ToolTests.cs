@@ -87,15 +87,14 @@ public class ToolTests : Session
         number.numberInterval = 1;
         Engine.Step(0.02f);
         number.NumberUpdate(305);
-        Assert.Equal(new[] { "n3", "n0", "n5" }, Digits(new[] { 9f, 10f, 11f }));
+        Assert.Equal(new[] { ("n3", 9f), ("n0", 10f), ("n5", 11f) }, Digits());
         number.NumberUpdate(42);
-        Assert.Equal(new[] { "n4", "n2" }, Digits(new[] { 9.5f, 10.5f }));
+        Assert.Equal(new[] { ("n4", 9.5f), ("n2", 10.5f) }, Digits());
     }
 
-    static string[] Digits(float[] xs)
+    static (string, float)[] Digits()
     {
-        tk2dSprite[] clones = Engine.Objects.Where(g => g.name == "Number(Clone)").Select(g => g.GetComponent<tk2dSprite>()).ToArray();
-        return xs.Select(x => clones.Last(c => Mathf.Abs(c.transform.position.x - x) < 0.01f).spriteName).ToArray();
+        return Engine.Objects.Where(g => g.name == "Number(Clone)").Select(g => (g.GetComponent<tk2dSprite>().spriteName, g.transform.position.x)).ToArray();
     }
 
     [Fact]
