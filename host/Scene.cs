@@ -162,7 +162,7 @@ public static class Scene
         time.Life = new tk2dClippedSprite[6];
         for (int i = 0; i < 6; i++) time.Life[i] = Clipped("Life" + i, btn.shop_data, -4 + i * 0.4f, 0.5f, i < 5);
 
-        // Achievements: always active; the panel is parked above the view, the manager sits on its content.
+        // Achievements: always active; the panel parked above the view, the manager on its content.
         btn.achievement = O("AchievementPanel", null, -4.45f, 11f);
         GameObject achieve = O("Achievement", btn.achievement);
         AchievementConteneManager ach = C<AchievementConteneManager>(achieve);
