@@ -213,7 +213,7 @@ public class TitleDataCrol : MonoBehaviour {
 		if (a >= 1) {
 			NumFont[i - 1].text = a.ToString ();
 		}
-		if(a==1)
+		if(a>=1)
 		{
 			NumFont[i - 1].gameObject.SetActive(true);
 		}
