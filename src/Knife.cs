@@ -8,10 +8,6 @@ public class Knife : MonoBehaviour
 	private bool missScoreAdd = false;
 	private bool missAdd;
 	private bool isAim;
-	void Start () 
-	{
-	}
-	
 	/// <summary>
 	/// Each use from the pool starts anew, at rest; the pool places the knife after enabling it,
 	/// so it aims on its first frame.

@@ -212,9 +212,6 @@ public class TitleDataCrol : MonoBehaviour {
 	private void DataNum(int i, int a){
 		if (a >= 1) {
 			NumFont[i - 1].text = a.ToString ();
-		}
-		if(a>=1)
-		{
 			NumFont[i - 1].gameObject.SetActive(true);
 		}
 		if(a<=0)
