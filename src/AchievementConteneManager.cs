@@ -278,7 +278,7 @@ public class AchievementConteneManager : MonoBehaviour
 	void RoundiTween()
 	{
 		Endless.SortingOrder = 2;
-		Round.SortingOrder=2;
+		Round.SortingOrder=4;
 		Item.SortingOrder=2;
 		ColliderWake();
 		transform.localPosition=contextPos;
@@ -324,7 +324,9 @@ public class AchievementConteneManager : MonoBehaviour
 	void ColliderWake()
 	{
 		Fade.enabled=true;
-		// Fade turns itself off one second later; every call queues one more ColliderSleep.
+		// Fade turns itself off one second after the latest call; an earlier queued
+		// ColliderSleep is dropped so it cannot end the block early.
+		CancelInvoke("ColliderSleep");
 		this.Invoke("ColliderSleep",1);
 	}
 	public string AchievementInit()//初始化

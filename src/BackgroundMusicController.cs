@@ -28,7 +28,7 @@ public class BackgroundMusicController : MonoBehaviour {
 
     void Awake()
     {
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(gameObject);

@@ -35,7 +35,7 @@ public class EffectMusicController : MonoBehaviour {
     void Awake()
     {
         cameraTemp = GameObject.FindGameObjectWithTag("MainCamera");
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(gameObject);

@@ -119,8 +119,10 @@ public class TimeSystem : MonoBehaviour {
 				}
 				else
 				{
-					// Nothing is left to wait, so the period restarts from now.
+					// Nothing is left to wait, so the period restarts from now; checking again shows
+					// the regained lives and starts the next countdown.
 					PlayerPrefs.SetString("Time_Last",(System.DateTime.Now.Ticks/10000000).ToString());
+					Check();
 				}
 		}
 	}

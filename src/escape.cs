@@ -77,6 +77,7 @@ public class escape : MonoBehaviour {
             S = true;
 
             EffectMusicController.Instance.Play(selectAudio);
+            return;
         }
         if (!S && Input.GetKeyDown(KeyCode.UpArrow))
         {

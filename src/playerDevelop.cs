@@ -57,6 +57,8 @@ public class playerDevelop : MonoBehaviour {
         {
             selected();
             S = true;
+            // The first Down only highlights the current item; it moves nothing this frame.
+            return;
 
             
         }

@@ -19,7 +19,9 @@ public class reliveAgain : MonoBehaviour {
     }
     void OnDisable()
     {
-        
+        // The entry chosen last (the close button, when closed by it) is shrunk back for the next
+        // opening.
+        reset();
     }
 	// Use this for initialization
 	void Start () {

@@ -69,12 +69,13 @@ public class titleshopbg : MonoBehaviour {
 		if(startBG.IsLeft)
 			return;
 		
-		// The entering branches run before the move branches in the same frame, so a single Down
-		// press both enters focus mode and also moves one row down.
+		// The entering branches run before the move branches in the same frame; a Down that
+		// enters focus mode only highlights the current entry.
 		if(S==false && Input.GetKeyDown(KeyCode.DownArrow)){//选中
 			selected();
 			ManagerAll.Instance.change(2);
 			S=true;
+			return;
 		}
 		
 		if(S==false && Input.GetKeyDown(KeyCode.UpArrow)){//选中
