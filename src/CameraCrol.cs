@@ -31,6 +31,7 @@ public class CameraCrol : MonoBehaviour {
     {
         isStart = false;
         speedAdd = 0f;
+        StopCoroutine("SpeedChange");
     }
     void ReStart()
     {

@@ -125,6 +125,9 @@ public class Obstacle : MonoBehaviour
 		case ObsType.躲避x2:
 			obsType = ObsType.躲避x2;
 			break;
+		case ObsType.护盾:
+			obsType = ObsType.护盾;
+			break;
 		case ObsType.血包:
 			obsType = ObsType.血包;
 			break;
@@ -134,7 +137,7 @@ public class Obstacle : MonoBehaviour
 		case ObsType.胶布:
 			obsType = ObsType.胶布;
 			break;
-		// Unlisted values such as 护盾 land here and leave obsType unchanged.
+		// Values outside ObsType land here and leave obsType unchanged.
 		default:         
 			Debug.Log("error!");
 			break;

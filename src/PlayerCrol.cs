@@ -58,10 +58,16 @@ public class PlayerCrol : MonoBehaviour {
         jumpTimes = 0;
         miss.gameObject.SetActive(false);
         isShield = false;
+        shield.SetActive(false);
+        // A dash cut short by the end of the last run ends here with its sign.
+        isFly = false;
+        sprint.SetActive(false);
         iscollder = true;
 		isWoundPaste=false;
 		woundPaste.SetActive(false);
 		//复活技能恢复
+        // The heal button stays off until this first cooldown ends.
+        cureBt.GetComponent<UIButton>().enabled = false;
         StartCoroutine("CureCD",7.5f);
         //绷带
         if (PlayerPrefs.GetInt("woundPasteNum") >= 1)
@@ -491,8 +497,10 @@ public class PlayerCrol : MonoBehaviour {
 	IEnumerator CureCD(float i){
 		if (i>=0){
 			IfCureCD=true;
+			// A wait can last longer than 0.02 s, so the time that really passed is taken off.
+			float start=Time.time;
 			yield return new WaitForSeconds(0.02f);
-			i-=0.02f;
+			i-=Time.time-start;
 			// The fill always uses a 15 s scale, so a shorter cooldown starts part-full. Example:
 			// 12 s starts at 0.2.
 			cureBt.GetComponent<UI2DSprite>().fillAmount=1*(15f-i)/15f;

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using System.Globalization;
 /// <summary>
 /// Loads segment text assets and reads them into Obstruction lists. The editor helpers write
 /// segment files with this same element layout.
@@ -70,18 +71,16 @@ public class XMLManager {
                 {
                     if (node2.Name == "x")
                     {
-                        // float.Parse uses the current culture, as does the "" + float formatting
-                        // on write. Files read correctly only under a culture with the same
-                        // decimal separator.
-                        x = float.Parse(node2.InnerText);
+                        // Numbers are read and written with a dot, whatever the culture.
+                        x = float.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                     }
                     if (node2.Name == "y")
                     {
-                        y = float.Parse(node2.InnerText);
+                        y = float.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                     }
                     if (node2.Name == "z")
                     {
-                        z = float.Parse(node2.InnerText);
+                        z = float.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                     }
                     // Rebuilt after every child, so the final value holds all of x, y and z
                     // however the children are ordered.
@@ -137,15 +136,15 @@ public class XMLManager {
                 {
                     if (node2.Name == "x")
                     {
-                        x = float.Parse(node2.InnerText);
+                        x = float.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                     }
                     if (node2.Name == "y")
                     {
-                        y = float.Parse(node2.InnerText);
+                        y = float.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                     }
                     if (node2.Name == "z")
                     {
-                        z = float.Parse(node2.InnerText);
+                        z = float.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                     }
                     partsp.selfPosition = new Vector3(x, y, z);
 
@@ -233,7 +232,7 @@ public class XMLManager {
                     }
 
                   
-                    nodex.InnerText = "" + offsetDistance;
+                    nodex.InnerText = offsetDistance.ToString(CultureInfo.InvariantCulture);
                     
                     float offsetHeight = 0f;
                     //计算获得与质心的偏移
@@ -246,7 +245,7 @@ public class XMLManager {
                         offsetHeight = t2.position.y - down.position.y;
                     }
                     XmlElement nodey = xml_document.CreateElement("y");
-                    nodey.InnerText = "" + offsetHeight;
+                    nodey.InnerText = offsetHeight.ToString(CultureInfo.InvariantCulture);
                     XmlElement nodez = xml_document.CreateElement("z");
                     //放置状态
                     nodez.InnerText = "-1";
@@ -315,7 +314,7 @@ public class XMLManager {
                         offsetHeight = t2.position.y - down.position.y;
                     }
                     XmlElement nodey = xml_document.CreateElement("y");
-                    nodey.InnerText = "" + offsetHeight;
+                    nodey.InnerText = offsetHeight.ToString(CultureInfo.InvariantCulture);
                    
                     
                     node.AppendChild(nodey);

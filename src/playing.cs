@@ -48,8 +48,10 @@ public class playing : MonoBehaviour {
         //人物回血←
         if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
-            // Stop any running "no" flash first so a new press restarts it from the start.
+            // Stop any running "no" flash and hide it, so a new press restarts it from the start
+            // and a stopped one is not left showing.
             StopCoroutine("waitforno");
+            oo.gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
             // Healing is refused while time is frozen.
             if (Time.timeScale == 0)
             {

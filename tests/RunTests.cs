@@ -172,12 +172,27 @@ public class RunTests : Session
         Do("wait 0.1", "DownArrow", "Space", "wait 1.1", "send End Restart_Btn", "wait 1.5", "DownArrow", "Space", "wait 1.5");
         Assert.True(Active("Run"));
         Assert.False(Active("WoundPaste"));
+        // A run ended during its dash and shield passes neither on; the next stored dash runs.
+        string[] again = { "wait 0.1", "DownArrow", "Space", "wait 1.1", "send End Restart_Btn", "wait 1.5", "DownArrow", "Space", "wait 1.5" };
+        PlayerPrefs.SetInt("sprintNum", 1);
+        PlayerPrefs.SetInt("shieldNum", 1);
+        Data.physical = 0;
+        Do(again);
+        Assert.True(Active("Shield"));
+        PlayerPrefs.SetInt("sprintNum", 1);
+        Data.physical = 0;
+        Do(again);
+        Assert.True(Get<CameraCrol>("MainCamera").speedAdd > 4);
+        Assert.False(Active("Shield"));
     }
 
     [Fact]
     public void CureHealsThenIsRefusedDuringItsCooldown()
     {
         ToRun();
+        // Refused during the cooldown that starts the run.
+        Do("LeftArrow");
+        Assert.Equal(0, PlayerPrefs.GetInt("skills_used"));
         Do("wait 12");
         float before = Data.physical;
         Do("LeftArrow");

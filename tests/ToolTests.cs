@@ -1,6 +1,7 @@
 // Jobs 22 to 25 of the jobs list: audio settings, the level editor's XML tools, the number display
 // and the 2D Toolkit demo controllers.
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -41,21 +42,26 @@ public class ToolTests : Session
     [Fact]
     public void LevelToolsWriteAndReadTheirFiles()
     {
+        // Numbers keep their dot under a culture with a decimal comma.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        var xml = new XMLManager();
         string dir = Path.Combine(Path.GetTempPath(), "level-" + System.Guid.NewGuid());
         Directory.CreateDirectory(dir);
         string saved = Application.dataPath;
         Application.dataPath = dir;
         try
         {
+            Assert.Equal(2.5f, xml.ReadPartXmlInGame(0, 0)[1].selfPosition.x);
             Transform root = Obj("Parts", 0, 0).transform;
             Transform part = Obj("Part 1 2", 0, 0, root).transform;
             Obj("hook", 8, 1, part).AddComponent<Obstacle>().obsType = ObsType.钩子;
-            Obj("clip", 5, -1, part).AddComponent<Obstacle>().obsType = ObsType.夹子;
-            var xml = new XMLManager();
+            Obj("clip", 5.5f, -1, part).AddComponent<Obstacle>().obsType = ObsType.夹子;
             xml.CreatePartToXml(Obj("Player", 1, 0).transform, root, Obj("Up", 0, 3).transform, Obj("Down", 0, -2).transform);
             List<Obstruction> read = xml.ReadPartXml("level1_2", new List<Obstruction>());
             Assert.Equal(new[] { "clip", "hook" }, read.Select(o => o.name));
-            Assert.Equal(new[] { 4f, 3f }, read.Select(o => o.selfPosition.x));
+            Assert.Equal(new[] { 4.5f, 2.5f }, read.Select(o => o.selfPosition.x));
+            Assert.Contains("<x>4.5</x>", File.ReadAllText(Path.Combine(dir, "level1_2.xml")));
             Assert.Equal(new[] { 1f, 2f }, read.Select(o => o.selfPosition.y));
             Assert.Equal(new[] { ObsType.夹子, ObsType.钩子 }, read.Select(o => o.ot));
 
@@ -72,6 +78,7 @@ public class ToolTests : Session
         }
         finally
         {
+            CultureInfo.CurrentCulture = culture;
             Application.dataPath = saved;
             Directory.Delete(dir, true);
         }
