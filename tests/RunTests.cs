@@ -168,12 +168,12 @@ public class RunTests : Session
         Do("wait 14");
         Assert.False(Active("Shield"));
         // The next run, with none stored, shows none.
+        string[] again = { "wait 0.1", "DownArrow", "Space", "wait 1.1", "send End Restart_Btn", "wait 1.5", "DownArrow", "Space", "wait 1.5" };
         Data.physical = 0;
-        Do("wait 0.1", "DownArrow", "Space", "wait 1.1", "send End Restart_Btn", "wait 1.5", "DownArrow", "Space", "wait 1.5");
+        Do(again);
         Assert.True(Active("Run"));
         Assert.False(Active("WoundPaste"));
         // A run ended during its dash and shield passes neither on; the next stored dash runs.
-        string[] again = { "wait 0.1", "DownArrow", "Space", "wait 1.1", "send End Restart_Btn", "wait 1.5", "DownArrow", "Space", "wait 1.5" };
         PlayerPrefs.SetInt("sprintNum", 1);
         PlayerPrefs.SetInt("shieldNum", 1);
         Data.physical = 0;
