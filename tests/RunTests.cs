@@ -1,5 +1,4 @@
-// Jobs 11 to 20 of the jobs list: a run started from the title by remote, played with the keys
-// and left to the physics stand-in.
+// A run started from the title by remote, played with the keys and left to the physics stand-in.
 using System.Linq;
 using UnityEngine;
 using Xunit;

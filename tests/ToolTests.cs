@@ -1,5 +1,5 @@
-// Jobs 22 to 25 of the jobs list: audio settings, the level editor's XML tools, the number display
-// and the 2D Toolkit demo controllers.
+// Audio settings, the level editor's XML tools, the number display and the 2D Toolkit demo
+// controllers.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
