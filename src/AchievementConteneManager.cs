@@ -144,10 +144,10 @@ public class AchievementConteneManager : MonoBehaviour
 				// first MoveTo or Stop on them.
 				iTween.Init(items[i]);
 			}
-			endPos[i] = new Vector3(0, 0.9f-1.2f*(float)i,-0.1f);
+			endPos[i] = new Vector3(0, 0.9f-1.2f*i,-0.1f);
 			// Cards start 9 units to the right and slide to x 0; this is used by the slide-in in
 			// the *iTween methods.
-			startPos[i] = new Vector3(9, 0.9f-1.2f*(float)i,-0.1f);
+			startPos[i] = new Vector3(9, 0.9f-1.2f*i,-0.1f);
 		}
 		
 		// Loads 18 finished flags (0 open, -1 finished); index 0..5 are item, 6..11 endless and

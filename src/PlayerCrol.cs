@@ -481,7 +481,7 @@ public class PlayerCrol : MonoBehaviour {
         PlayerPrefs.SetInt("skills_used", PlayerPrefs.GetInt("skills_used") + 1);
         ps.Play();
 
-        bool a = GameData.Instance.Cure();
+        GameData.Instance.Cure();
         float cdTime = 15f * (1 - GameData.Instance.skillCdAdd);
       
         cureBt.GetComponent<UI2DSprite>().fillAmount = 0;

@@ -104,7 +104,7 @@ public class TitleDataCrol : MonoBehaviour {
 		scoreFont.text = (performance_Addition*100).ToString("f1") + "%";
 		levelChickFont.text =level.ToString ()+"/60";
 		// Chicken level is shown out of 60; e.g. level 15 clips the bar to 0.25.
-		levelSprint.ClipRect = new Rect(0,0,(float)level/60.0f,1);
+		levelSprint.ClipRect = new Rect(0,0,level/60.0f,1);
 	}
 	
 	public void LevelUp(){
