@@ -51,7 +51,7 @@ public class TimeSystem : MonoBehaviour {
 	{
 		Debug.Log("Lost!!!!!!!!");
 		
-		if(PlayerPrefs.GetInt("CurrentLife")>=1&&PlayerPrefs.GetInt("CurrentLife")<5)
+		if(PlayerPrefs.GetInt("CurrentLife")>=1&&PlayerPrefs.GetInt("CurrentLife")<MaxLife)
 		{
 			
 			// Life[5] is the flying icon, so Life needs at least six entries.
@@ -62,14 +62,14 @@ public class TimeSystem : MonoBehaviour {
 			Check();
 		}
 		else
-			if(PlayerPrefs.GetInt("CurrentLife")>=5)
+			if(PlayerPrefs.GetInt("CurrentLife")>=MaxLife)
 		{
 			Life[5].gameObject.SetActive(true);
 			Life[5].transform.position=Life[0].transform.position;
 			LifeMove(position);
 			PlayerPrefs.SetInt("CurrentLife",PlayerPrefs.GetInt("CurrentLife")-1);
-			// Whole seconds: Ticks count 100 ns, so divide by 10,000,000.
-			PlayerPrefs.SetString("Time_Last",(System.DateTime.Now.Ticks/10000000).ToString());
+			// Saved in whole seconds.
+			PlayerPrefs.SetString("Time_Last",(System.DateTime.Now.Ticks/TimeSpan.TicksPerSecond).ToString());
 			Check();
 		}
 		else
@@ -95,7 +95,7 @@ public class TimeSystem : MonoBehaviour {
 		if(PlayerPrefs.GetInt("CurrentLife")<MaxLife)
 		{
 				// Seconds until the next life; e.g. ReLifeTime 600 and 1300 s elapsed give -700.
-				Time_Left=ReLifeTime-(System.DateTime.Now.Ticks/10000000-long.Parse(PlayerPrefs.GetString("Time_Last")));
+				Time_Left=ReLifeTime-(System.DateTime.Now.Ticks/TimeSpan.TicksPerSecond-long.Parse(PlayerPrefs.GetString("Time_Last")));
 				if(Time_Left<1)
 				{
 					// Whole periods elapsed: 1300/600 gives 2 lives; regained lives cap at MaxLife.
@@ -121,7 +121,7 @@ public class TimeSystem : MonoBehaviour {
 				{
 					// Nothing is left to wait, so the period restarts from now; checking again shows
 					// the regained lives and starts the next countdown.
-					PlayerPrefs.SetString("Time_Last",(System.DateTime.Now.Ticks/10000000).ToString());
+					PlayerPrefs.SetString("Time_Last",(System.DateTime.Now.Ticks/TimeSpan.TicksPerSecond).ToString());
 					Check();
 				}
 		}
@@ -145,7 +145,7 @@ public class TimeSystem : MonoBehaviour {
 			if(PlayerPrefs.GetInt("CurrentLife")<MaxLife)
 			{
 				PlayerPrefs.SetInt("CurrentLife",CurrentLife+1);
-				PlayerPrefs.SetString("Time_Last",(System.DateTime.Now.Ticks/10000000).ToString());
+				PlayerPrefs.SetString("Time_Last",(System.DateTime.Now.Ticks/TimeSpan.TicksPerSecond).ToString());
 				Check();
 			}
 		}
