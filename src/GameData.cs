@@ -74,8 +74,8 @@ public class GameData : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-		time1=0;      //时间1（吸血模块的时间）
-		time2=0;		//时间2（miss模块的时间）
+		moneyAddEndTime=0;      //时间1（吸血模块的时间）
+		missAddEndTime=0;		//时间2（miss模块的时间）
 
 		tipTimes = 0;
         performance = 0;
@@ -166,7 +166,7 @@ public class GameData : MonoBehaviour
 
     /// <summary>
     /// Revive restores full health and restarts the drain. Each bonus timer restarts only if it was
-    /// running (time1 or time2 not 0) with the seconds it had left at the pause, timeN - Time1.
+    /// running (moneyAddEndTime or missAddEndTime not 0) with the seconds it had left at the pause.
     /// </summary>
     void GameResume()
     {
@@ -174,13 +174,12 @@ public class GameData : MonoBehaviour
 		physical=physcial_inital;
         StartCoroutine("Blooding");
         StartCoroutine("DistanceDisplay");
-		if (time1 !=0){
-			// Time1 is the pause time and time1 the time the bonus ends.
-			StartCoroutine("MoneyAddTime",time1-Time1);
+		if (moneyAddEndTime !=0){
+			StartCoroutine("MoneyAddTime",moneyAddEndTime-pauseTime);
 		}
 		
-		if (time2!=0){
-			StartCoroutine("MissAddTime",time2-Time1);
+		if (missAddEndTime!=0){
+			StartCoroutine("MissAddTime",missAddEndTime-pauseTime);
 		}
 		
 		
@@ -191,8 +190,8 @@ public class GameData : MonoBehaviour
     }
 
     /// <summary>
-    /// Time1 records when the pause began, so GameResume can work out how long each bonus timer had
-    /// left.
+    /// pauseTime records when the pause began, so GameResume can work out how long each bonus timer
+    /// had left.
     /// </summary>
     void GamePause()
     {
@@ -200,7 +199,7 @@ public class GameData : MonoBehaviour
         StopCoroutine("DistanceDisplay");
         StopCoroutine("MoneyAddTime");
         StopCoroutine("MissAddTime");
-        Time1=Time.time;
+        pauseTime=Time.time;
     }
 
     #endregion
@@ -340,9 +339,9 @@ public class GameData : MonoBehaviour
         StartCoroutine("MoneyAddTime", 20);
     }
     //钱加成时间
-	float time1;
-	float time2;
-	float Time1;
+	float moneyAddEndTime;
+	float missAddEndTime;
+	float pauseTime;
 	float Time2;
     /// <summary>
     /// Counts down i seconds. A fractional part is waited out first, so the whole-second loop
@@ -350,7 +349,7 @@ public class GameData : MonoBehaviour
     /// </summary>
     IEnumerator MoneyAddTime(float i)
     {
-		time1=Time.time+i;      
+		moneyAddEndTime=Time.time+i;      
         bloodMoneyTime.gameObject.SetActive(true);
 
 		if (i % 1 != 0)
@@ -370,10 +369,11 @@ public class GameData : MonoBehaviour
             yield return new WaitForSeconds(1f);
         }
 
-        // Restores the normal coin rate and marks the timer as idle (time1 = 0) for GameResume.
+        // Restores the normal coin rate and marks the timer as idle (moneyAddEndTime = 0) for
+        // GameResume.
         money_add = 1;
         bloodMoneyTime.gameObject.SetActive(false);
-		time1=0;      
+		moneyAddEndTime=0;      
 		StopCoroutine("MoneyAddTime");
     }
 
@@ -432,11 +432,11 @@ public class GameData : MonoBehaviour
     }
 
     /// <summary>
-    /// Same countdown scheme as MoneyAddTime, but it resets missAdd and time2.
+    /// Same countdown scheme as MoneyAddTime, but it resets missAdd and missAddEndTime.
     /// </summary>
     IEnumerator MissAddTime(float i)
     {
-		time2=Time.time+i;
+		missAddEndTime=Time.time+i;
         scoreTime.gameObject.SetActive(true);
 		if (i % 1 != 0)
 		{
@@ -454,7 +454,7 @@ public class GameData : MonoBehaviour
 
         missAdd = 1;
         scoreTime.gameObject.SetActive(false);
-		time2=0;
+		missAddEndTime=0;
 		StopCoroutine("MissAddTime");
     }
 
