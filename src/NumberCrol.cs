@@ -7,7 +7,7 @@ public class NumberCrol : MonoBehaviour {
     public tk2dSprite number;
     public float numberInterval;
     public string[] numberId;
-    int i;
+    int digitCount;
     GameObject[] digits = new GameObject[0];//上次显示的数字
 	// Use this for initialization
 	void Start () {
@@ -15,7 +15,7 @@ public class NumberCrol : MonoBehaviour {
 	}
     void OnEnable()
     {
-        i = 1;
+        digitCount = 1;
     }
     void Update()
     {
@@ -29,31 +29,31 @@ public class NumberCrol : MonoBehaviour {
     {
         // Only this number's digits are shown: the last call's go first.
         foreach (GameObject old in digits) Destroy(old);
-        i = 1;
+        digitCount = 1;
         NumberDigit(num);
         //获得数字总位数
         
-        float[] pos = new float[i];//计算每位数字的坐标
-        int[] everyNumber = new int[i];//每位数字
+        float[] pos = new float[digitCount];//计算每位数字的坐标
+        int[] everyNumber = new int[digitCount];//每位数字
 
         int j=0;
         int n=0;
-        for (int p = 1; p <= 2*i-1; p += 2)
+        for (int p = 1; p <= 2*digitCount-1; p += 2)
         {
             // Centres the digits: with 3 digits, p = 1, 3, 5 gives offsets -interval, 0,
             // +interval.
-            pos[j] = transform.position.x - numberInterval * (i - p) / 2;
+            pos[j] = transform.position.x - numberInterval * (digitCount - p) / 2;
             j++;
         }
-        // From the highest digit down: digit k has the place value 10^(i-1-k).
-        for (int k = 0; k < i; k++)
+        // From the highest digit down: digit k has the place value 10^(digitCount-1-k).
+        for (int k = 0; k < digitCount; k++)
         {
-            everyNumber[k] = (int)((num - n) / Mathf.Pow(10, (i - 1 - k)));
-            n += (int)(everyNumber[k] * Mathf.Pow(10, (i - 1 - k)));
+            everyNumber[k] = (int)((num - n) / Mathf.Pow(10, (digitCount - 1 - k)));
+            n += (int)(everyNumber[k] * Mathf.Pow(10, (digitCount - 1 - k)));
         }
 
-        digits = new GameObject[i];
-        for (int m = 0; m < i; m++)
+        digits = new GameObject[digitCount];
+        for (int m = 0; m < digitCount; m++)
         {
             GameObject tmp = Instantiate(number.gameObject, new Vector3(pos[m], transform.position.y, transform.position.z), Quaternion.identity) as GameObject;
             tmp.GetComponent<tk2dSprite>().SetSprite(numberId[everyNumber[m]]);
@@ -62,7 +62,7 @@ public class NumberCrol : MonoBehaviour {
     }
 
     /// <summary>
-    /// Adds one to i for each digit past the first; NumberUpdate resets i to 1 first.
+    /// Adds one to digitCount for each digit past the first; NumberUpdate resets it to 1 first.
     /// </summary>
     void NumberDigit(int num)
     {
@@ -73,7 +73,7 @@ public class NumberCrol : MonoBehaviour {
             while (num / n >= 10)
             {
                 n *= 10;
-                i++;
+                digitCount++;
                 
 
             }
