@@ -33,7 +33,7 @@ public class AchievementConteneManager : MonoBehaviour
 	
 	Vector3 contextPos = new Vector3(0.05f,0,1);//成就容器坐标偏移量
 	
-	Hashtable achVlas=new Hashtable();
+	Hashtable achVals=new Hashtable();
 	
 	ArrayList completedItemAch=new ArrayList();
 	ArrayList completedEndlessAch=new ArrayList();
@@ -93,7 +93,7 @@ public class AchievementConteneManager : MonoBehaviour
 		{"skills_used",5},
 		{"distance",5}};
 	
-	static Dictionary<string , int> dh = new Dictionary<string , int>(){
+	static Dictionary<string , int> itemTitleSlot = new Dictionary<string , int>(){
 		{ "diamonds_buy",6},
 		{ "shield_used" , 2 },
 		{ "sprint_used" , 3 },
@@ -101,7 +101,7 @@ public class AchievementConteneManager : MonoBehaviour
 		{ "level" , 5},
 		{ "diamonds_used" , 1}};
 	
-	static Dictionary<string , int> di = new Dictionary<string , int>(){
+	static Dictionary<string , int> endlessTitleSlot = new Dictionary<string , int>(){
 		{"newplayer",7},
 		{"game_board",8},
 		{"score",9},
@@ -1179,10 +1179,10 @@ public class AchievementConteneManager : MonoBehaviour
 			if(allover[GetOverArray(items[0].tag)] !=-1)
 			{
 				GetItemRecord("item",0);
-		        // NextAch reads mode and ID from achVlas after the 0.5 s delay, so the claim has
+		        // NextAch reads mode and ID from achVals after the 0.5 s delay, so the claim has
 		        // to be stored here before Invoke.
-		        achVlas.Add("mode","item");
-		        achVlas.Add("ID",0);
+		        achVals.Add("mode","item");
+		        achVals.Add("ID",0);
 		        Debug.Log("GetItem0_NextAch");
 		        Invoke("NextAch",0.5f);
 		        items[0].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1200,8 +1200,8 @@ public class AchievementConteneManager : MonoBehaviour
 			{
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("item",1);
-		        achVlas.Add("mode","item");
-		        achVlas.Add("ID",1);
+		        achVals.Add("mode","item");
+		        achVals.Add("ID",1);
 		        Debug.Log("GetItem1_NextAch");
 		        Invoke("NextAch",0.5f);
 		        items[1].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1219,8 +1219,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("item",2);
-		        achVlas.Add("mode","item");
-		        achVlas.Add("ID",2);
+		        achVals.Add("mode","item");
+		        achVals.Add("ID",2);
 		        Debug.Log("GetItem2_NextAch");
 		        Invoke("NextAch",0.5f);
 		        items[2].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1238,8 +1238,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("item",3);
-		        achVlas.Add("mode","item");
-		        achVlas.Add("ID",3);
+		        achVals.Add("mode","item");
+		        achVals.Add("ID",3);
 		        Debug.Log("GetItem3_NextAch");
 		        Invoke("NextAch",0.5f);
 		        items[3].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1257,8 +1257,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("item",4);
-		        achVlas.Add("mode","item");
-		        achVlas.Add("ID",4);
+		        achVals.Add("mode","item");
+		        achVals.Add("ID",4);
 		        Debug.Log("GetItem4_NextAch");
 		        Invoke("NextAch",0.5f);
 		        items[4].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1276,8 +1276,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("item",5);
-		        achVlas.Add("mode","item");
-		        achVlas.Add("ID",5);
+		        achVals.Add("mode","item");
+		        achVals.Add("ID",5);
 		        Debug.Log("GetItem5_NextAch");
 		        Invoke("NextAch",0.5f);
 		        items[5].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1295,8 +1295,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("endless",0);
-		        achVlas.Add("mode","endless");
-		        achVlas.Add("ID",0);
+		        achVals.Add("mode","endless");
+		        achVals.Add("ID",0);
 		        Invoke("NextAch",0.5f);
 		        endless[0].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
 		        endless[0].GetComponentInChildren<tk2dSpriteAnimator>().renderer.enabled=false;
@@ -1313,8 +1313,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("endless",1);
-		        achVlas.Add("mode","endless");
-		        achVlas.Add("ID",1);
+		        achVals.Add("mode","endless");
+		        achVals.Add("ID",1);
 		        Debug.Log("GetEndless1_NextAch");
 		        Invoke("NextAch",0.5f);
 		        endless[1].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1332,8 +1332,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("endless",2);
-		        achVlas.Add("mode","endless");
-		        achVlas.Add("ID",2);
+		        achVals.Add("mode","endless");
+		        achVals.Add("ID",2);
 		        Debug.Log("GetEndless2_NextAch");
 		        Invoke("NextAch",0.5f);
 		        endless[2].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1351,8 +1351,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("endless",3);
-		        achVlas.Add("mode","endless");
-		        achVlas.Add("ID",3);
+		        achVals.Add("mode","endless");
+		        achVals.Add("ID",3);
 		        Debug.Log("GetEndless3_NextAch");
 		        Invoke("NextAch",0.5f);
 		        endless[3].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1370,8 +1370,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("endless",4);
-		        achVlas.Add("mode","endless");
-		        achVlas.Add("ID",4);
+		        achVals.Add("mode","endless");
+		        achVals.Add("ID",4);
 		        Debug.Log("GetEndless4_NextAch");
 		        Invoke("NextAch",0.5f);
 		        endless[4].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1389,8 +1389,8 @@ public class AchievementConteneManager : MonoBehaviour
 			    
 				Debug.Log ("GetRecord!!");
 				GetItemRecord("endless",5);
-		        achVlas.Add("mode","endless");
-		        achVlas.Add("ID",5);
+		        achVals.Add("mode","endless");
+		        achVals.Add("ID",5);
 		        Debug.Log("GetEndless5_NextAch");
 		        Invoke("NextAch",0.5f);
                 endless[5].GetComponentInChildren<tk2dSpriteAnimator>().Stop();
@@ -1413,9 +1413,10 @@ public class AchievementConteneManager : MonoBehaviour
 		int position=-1;
 		// Starts from the saved unlocks, so earlier titles are kept.
 		char[] str=PlayerPrefs.GetString("honourstring").PadRight(18,'\0').ToCharArray();
-		// The final tier (5, or 1 for newplayer) names a title: its slot comes from dh or di.
+		// The final tier (5, or 1 for newplayer) names a title: its slot comes from itemTitleSlot or
+		// endlessTitleSlot.
 		if(now==5||(mode=="endless"&&ID==0&&now==1))
-			position=(mode=="item"?dh[GetItemAch(ID)]:di[GetEndlessAch(ID)])-1;
+			position=(mode=="item"?itemTitleSlot[GetItemAch(ID)]:endlessTitleSlot[GetEndlessAch(ID)])-1;
 		if(mode=="item")
 		{
 			switch (ID)
@@ -1693,8 +1694,8 @@ public class AchievementConteneManager : MonoBehaviour
 	{
 		bool over=false;
 		Debug.Log("NextAch!!!!!");
-		string mode=(string)achVlas["mode"];
-		int ID=(int)achVlas["ID"];
+		string mode=(string)achVals["mode"];
+		int ID=(int)achVals["ID"];
 		// Tier goes up by one per claim and is capped at 6; tier 6 matches no target case, so the
 		// target becomes 1000000000 and the card is treated as finished.
 		int now=PlayerPrefs.GetInt(mode+"_"+ID,1)+1;
@@ -1770,7 +1771,7 @@ public class AchievementConteneManager : MonoBehaviour
 		PlayerPrefsX.SetIntArray("OverArray",allover);
 		// Must be cleared before the next claim, since Hashtable.Add throws on a duplicate key; a
 		// second claim within the 0.5 s Invoke delay hits that.
-		achVlas.Clear();
+		achVals.Clear();
 		// A finished card was already re-sorted by TurnToDown.
 		if(!over)
 			AchievementInit();
