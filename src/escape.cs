@@ -9,7 +9,7 @@ public class escape : MonoBehaviour {
     public GameObject selectOutGame;
     public GameObject selectContiniu;
     public AudioClip selectAudio;
-    private bool S;
+    private bool isSelecting;
     public int x;
     int lastX;
 
@@ -55,7 +55,7 @@ public class escape : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-        S = false;
+        isSelecting = false;
 
         // The array is rebuilt here, so any list assigned in the inspector is replaced.
         selectList = new GameObject[2];
@@ -69,26 +69,26 @@ public class escape : MonoBehaviour {
 
         //选中选项
 
-        if (!S && Input.GetKeyDown(KeyCode.DownArrow))
+        if (!isSelecting && Input.GetKeyDown(KeyCode.DownArrow))
         {
             // The first Down press only highlights the current x without moving it; later presses
             // step through the list.
             selectList[0].gameObject.transform.localScale = new Vector3(1.2f,1.2f,1);
-            S = true;
+            isSelecting = true;
 
             EffectMusicController.Instance.Play(selectAudio);
             return;
         }
-        if (!S && Input.GetKeyDown(KeyCode.UpArrow))
+        if (!isSelecting && Input.GetKeyDown(KeyCode.UpArrow))
         {
             selectList[1].gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1);
-            S = true;
+            isSelecting = true;
 
             EffectMusicController.Instance.Play(selectAudio);
         }
 
         //在选择上下改变选择项
-        if (S && Input.GetKeyDown(KeyCode.UpArrow))
+        if (isSelecting && Input.GetKeyDown(KeyCode.UpArrow))
         {
             // Up and Down wrap between 0 and 1.
             x--;
@@ -99,7 +99,7 @@ public class escape : MonoBehaviour {
             }
             selected();
         }
-        if (S && Input.GetKeyDown(KeyCode.DownArrow))
+        if (isSelecting && Input.GetKeyDown(KeyCode.DownArrow))
         {
             x++;
             if (x > 1)
@@ -112,7 +112,7 @@ public class escape : MonoBehaviour {
         }
 
         //确认按钮
-        if (S)
+        if (isSelecting)
         {
             // KeyCode 10 is checked alongside the joystick button and Space as a confirm key.
             if (Input.GetKeyDown((KeyCode)10) || Input.GetKeyDown(KeyCode.JoystickButton0) || Input.GetKeyDown(KeyCode.Space))
@@ -166,7 +166,7 @@ public class escape : MonoBehaviour {
         selectList[x].gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 
 
-        S = false;
+        isSelecting = false;
     }
     void selected()
     {

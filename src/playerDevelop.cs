@@ -16,7 +16,7 @@ public class playerDevelop : MonoBehaviour {
 
     public AudioClip selectAudio;
 
-    bool S;
+    bool isSelecting;
 
     public  int x;
     public  int y;
@@ -28,7 +28,7 @@ public class playerDevelop : MonoBehaviour {
 
         Instance = this;
 
-        S = false;
+        isSelecting = false;
         // Starts at column 1, row 4 (the start button), so the first Down highlights it.
         setXY(4, 1);
         selectList = new GameObject[3];
@@ -53,26 +53,26 @@ public class playerDevelop : MonoBehaviour {
 
 
         //选中选项
-        if (!S && Input.GetKeyDown(KeyCode.DownArrow))
+        if (!isSelecting && Input.GetKeyDown(KeyCode.DownArrow))
         {
             selected();
-            S = true;
+            isSelecting = true;
             // The first Down only highlights the current item; it moves nothing this frame.
             return;
 
             
         }
-        if (!S && Input.GetKeyDown(KeyCode.UpArrow))
+        if (!isSelecting && Input.GetKeyDown(KeyCode.UpArrow))
         {
             // The first Up jumps to column 0, row 0 instead of the default start button.
             setXY(0, 0);
 
             selected();
-            S = true;
+            isSelecting = true;
         }
 
         //在选择上下改变选择项
-        if (S && Input.GetKeyDown(KeyCode.DownArrow))
+        if (isSelecting && Input.GetKeyDown(KeyCode.DownArrow))
         {
             // Down clamps at the column's last row instead of wrapping.
             x++;
@@ -93,7 +93,7 @@ public class playerDevelop : MonoBehaviour {
 
             selected();
         }
-        if (S && Input.GetKeyDown(KeyCode.UpArrow))
+        if (isSelecting && Input.GetKeyDown(KeyCode.UpArrow))
         {
             x--;
             if (x < 0)
@@ -104,7 +104,7 @@ public class playerDevelop : MonoBehaviour {
             selected();
         }
 
-        if (S && Input.GetKeyDown(KeyCode.LeftArrow))
+        if (isSelecting && Input.GetKeyDown(KeyCode.LeftArrow))
         {
             y = 0;
             // Column 0 has only 3 rows, so x is clamped to 2 when moving left.
@@ -115,7 +115,7 @@ public class playerDevelop : MonoBehaviour {
             selected();
         }
 
-        if (S && Input.GetKeyDown(KeyCode.RightArrow))
+        if (isSelecting && Input.GetKeyDown(KeyCode.RightArrow))
         {
             y = 1;
             // Moving right from row 2 lands on row 4, the start button; other rows keep their
@@ -129,7 +129,7 @@ public class playerDevelop : MonoBehaviour {
 
 
         //确认按钮
-        if (S )
+        if (isSelecting )
         {
             if ( Input.GetKeyDown((KeyCode)10) || Input.GetKeyDown(KeyCode.JoystickButton0) || Input.GetKeyDown(KeyCode.Space))
             {EffectMusicController.Instance.Play(selectAudio);
@@ -209,7 +209,7 @@ public class playerDevelop : MonoBehaviour {
         {
             selectList1[x].gameObject.transform.localScale = new Vector3(1f, 1f, 1f); 
         }
-        S = false;
+        isSelecting = false;
     }
     void selected()
     {

@@ -12,13 +12,13 @@ public class progress : MonoBehaviour {
 
     public AudioClip selectAudio;
 
-    private bool s;
+    private bool isSelecting;
 
     private int selectObj;
     public GameObject BuyDiamondBG;
     // Use this for initialization
     void Start () {
-        s = false;
+        isSelecting = false;
         selectObj = 0;
 	}
 
@@ -31,7 +31,7 @@ public class progress : MonoBehaviour {
     }
     void OnDisable()
     {
-        s = false;
+        isSelecting = false;
         playing.GameIsStart = true;
         
 
@@ -40,31 +40,31 @@ public class progress : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-        if( !s && Input.GetKeyDown(KeyCode.DownArrow) )
+        if( !isSelecting && Input.GetKeyDown(KeyCode.DownArrow) )
         {
             EffectMusicController.Instance.Play(selectAudio);
-            s = true;
+            isSelecting = true;
             // The first Down selects cancel, not confirm.
             Res_Btn.gameObject.transform.localScale = new Vector3(1.2f, 1.4f, 1.4f);
             Confirm.gameObject.transform.localScale = new Vector3(1, 1, 1);
             selectObj = 2;
         }
 
-        if ( s && Input.GetKeyDown(KeyCode.RightArrow) )
+        if ( isSelecting && Input.GetKeyDown(KeyCode.RightArrow) )
         {
             EffectMusicController.Instance.Play(selectAudio);
             Confirm.gameObject.transform.localScale = new Vector3(1.2f, 1.4f, 1.4f);
             Res_Btn.gameObject.transform.localScale = new Vector3(1, 1, 1);
             selectObj = 1;
         }
-        if( s && Input.GetKeyDown(KeyCode.LeftArrow))
+        if( isSelecting && Input.GetKeyDown(KeyCode.LeftArrow))
         {
             EffectMusicController.Instance.Play(selectAudio);
             Confirm.gameObject.transform.localScale = new Vector3(1, 1, 1);
             Res_Btn.gameObject.transform.localScale = new Vector3(1.2f, 1.4f, 1.4f);
             selectObj = 2;
         }
-        if(s)
+        if(isSelecting)
         {
             if (Input.GetKeyDown((KeyCode)10) || Input.GetKeyDown(KeyCode.JoystickButton0) || Input.GetKeyDown(KeyCode.Space))
             {EffectMusicController.Instance.Play(selectAudio);

@@ -27,7 +27,7 @@ public class titleshopbg : MonoBehaviour {
 	/// False until the first Down or Up press; while false, arrows only enter focus mode and
 	/// confirm keys are ignored.
 	/// </summary>
-	bool S;//开关
+	bool isSelecting;//开关
 	public int x;
 	public int y;
 	int lastX;
@@ -36,7 +36,7 @@ public class titleshopbg : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Instance = this;
-		S = false;
+		isSelecting = false;
 		// Focus starts on column 1, row 4 (GameStart_Btn); the arrays are filled after this, which
 		// is fine since setXY only stores numbers.
 		setXY (4, 1); //默认的位
@@ -59,7 +59,7 @@ public class titleshopbg : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.DownArrow)){
-			print ("s"+S);
+			print ("s"+isSelecting);
 			print ("startBG.IsLeft:" + startBG.IsLeft);
 		}
 
@@ -71,22 +71,22 @@ public class titleshopbg : MonoBehaviour {
 		
 		// The entering branches run before the move branches in the same frame; a Down that
 		// enters focus mode only highlights the current entry.
-		if(S==false && Input.GetKeyDown(KeyCode.DownArrow)){//选中
+		if(isSelecting==false && Input.GetKeyDown(KeyCode.DownArrow)){//选中
 			selected();
 			ManagerAll.Instance.change(2);
-			S=true;
+			isSelecting=true;
 			return;
 		}
 		
-		if(S==false && Input.GetKeyDown(KeyCode.UpArrow)){//选中
+		if(isSelecting==false && Input.GetKeyDown(KeyCode.UpArrow)){//选中
 			setXY (0, 0);
 			selected();
-			S=true;
+			isSelecting=true;
 		}
 		
 		// Row ceilings match the array sizes: column 0 has 6 entries (0..5), column 1 has 5
 		// (0..4).
-		if (S==true && Input.GetKeyDown (KeyCode.DownArrow)) {
+		if (isSelecting==true && Input.GetKeyDown (KeyCode.DownArrow)) {
 			x++;
 			if(y==0){
 				if(x>5){
@@ -100,18 +100,18 @@ public class titleshopbg : MonoBehaviour {
 			}
 			selected ();
 		}
-		if (S==true && Input.GetKeyDown(KeyCode.UpArrow)) {
+		if (isSelecting==true && Input.GetKeyDown(KeyCode.UpArrow)) {
 			x--;
 			if(x<0){
 				x=0;
 			}
 			selected();
 		}
-		if (S==true && Input.GetKeyDown(KeyCode.LeftArrow)){
+		if (isSelecting==true && Input.GetKeyDown(KeyCode.LeftArrow)){
 			y=0;
 			selected();
 		}
-		if(S==true && Input.GetKeyDown(KeyCode.RightArrow)){
+		if(isSelecting==true && Input.GetKeyDown(KeyCode.RightArrow)){
 			y=1;
 			// Column 1 has no row 5, so focus coming from column 0's last row is pulled back to 4
 			// to keep the index in range.
@@ -120,7 +120,7 @@ public class titleshopbg : MonoBehaviour {
 			}
 			selected();
 		}
-		if(S==true){
+		if(isSelecting==true){
 			// Confirm accepts key code 10, joystick button 0 or Space.
 			if(Input.GetKeyDown((KeyCode)10) || Input.GetKeyDown(KeyCode.JoystickButton0) || Input.GetKeyDown(KeyCode.Space)){
 				EffectMusicController.Instance.Play(selectAudio);
@@ -187,7 +187,7 @@ public class titleshopbg : MonoBehaviour {
 	public void ReSet(int x, int y, bool s){
 		this.x = x;
 		this.y = y;
-		S = s;
+		isSelecting = s;
 	}
 
 	public void setXY(int x, int y)
@@ -231,7 +231,7 @@ public class titleshopbg : MonoBehaviour {
 			selectList1[x].gameObject.transform.localScale=new Vector3(1f, 1f, 1f);
 		}
 		
-		S=false;
+		isSelecting=false;
 	}
 	private void DisableOther(){
 	}
