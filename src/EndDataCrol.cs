@@ -62,10 +62,8 @@ public class EndDataCrol : MonoBehaviour {
     /// <returns>得分</returns>
     public int ScoreAchieve(int distance_this,int performance_this, float distance_addtion)
     {
-        int score;
         // The distance term is scaled by the bonus. With 0.2: 100 * 3 * 1.2 + 40 * 2 = 440.
-        score = (int)(distance_this * 3f * (1 + distance_addtion) + performance_this * 2f);
-        return score;
+        return (int)(distance_this * 3f * (1 + distance_addtion) + performance_this * 2f);
     }
     /// <summary>
     /// 金币和总跑的距离存储
